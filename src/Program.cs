@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace BrariDex
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            // Both settings must be applied before the first window is created.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            // Blocks until the main form closes.
+            Application.Run(new TinyConfiguaration());
+        }
+    }
+}

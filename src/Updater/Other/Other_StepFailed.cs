@@ -1,0 +1,216 @@
+using System;
+using System.Management;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using MFDeployTool;
+using System.Drawing;
+
+namespace BrariDex.Updater.Other
+{
+    /// <summary>
+    /// Shown after a failed update. Offers Start Over and a manual-update link.
+    /// </summary>
+    public class Other_StepFailed : Form
+    {
+        private Button bt_spider_stepfailed_stepover;
+        private Label label3;
+        private Label label5;
+        private Label label4;
+        private LinkLabel linkLabel1;   
+        private Flex.TransparentLabel device_title_txt;
+        private TinyConfiguaration tinyconfiguaration;
+        private System.ComponentModel.IContainer components = null;
+        #region Inialize for Updater.
+        public Updater other_updater = null;
+        #endregion
+     
+        public Other_StepFailed(TinyConfiguaration tinycfg)
+        {
+            // Call to InitializeComponent
+            InitializeComponent();
+            tinyconfiguaration = tinycfg;
+            Activated += new EventHandler(OtherForm_StepFailed_Activated);
+        }
+
+        private void OtherForm_StepFailed_Activated(object sender, EventArgs e)
+        {
+            // Cleared before the null check, so every activation resets the shared flag, even with
+            // no updater set.
+            Updater.isThreadRunning = false;
+
+            // Without an updater the designer title text stays as it is.
+            if (other_updater == null)
+                return;
+
+            string updatetitle = other_updater.GetCurrentDeviceUpdateName();
+            if (updatetitle != null && updatetitle.Length > 0)
+            {
+                device_title_txt.Text = other_updater.GetCurrentDeviceUpdateName() + " updating failed!";
+            }
+            else
+            {
+                device_title_txt.Text = "";
+            }            
+        }
+
+        private void SpiderForm_Step1_Load(object sender, EventArgs e)
+        {
+
+        }
+
+        /// <summary>
+        /// Start Over reads the updater held by step three, not this form's field. Without a boot
+        /// loader update it returns to step two. Otherwise it returns to the step-one form for EMX,
+        /// Spider, G120 or SpiderII. Any other device leaves the wizard where it is.
+        /// </summary>
+        private void bt_spider_stepfailed_stepover_Click(object sender, EventArgs e)
+        {                        
+            if (tinyconfiguaration._other_step3.other_updater.isNeedUpdateTinyBooter == false)
+            {
+                tinyconfiguaration._other_step2.Activate();
+            }
+            else
+            {
+                if (tinyconfiguaration._other_step3.other_updater.currentDevice == DeviceManager.RENVABEX_Device.EMX)
+                {
+                    tinyconfiguaration._emxupdater_step1.Activate();
+                }
+                else if (tinyconfiguaration._other_step3.other_updater.currentDevice == DeviceManager.RENVABEX_Device.Spider)
+                {
+                    tinyconfiguaration._spiderupdater_step1.Activate();
+                }
+                else if (tinyconfiguaration._other_step3.other_updater.currentDevice == DeviceManager.RENVABEX_Device.G120)
+                {
+                    tinyconfiguaration._g120updater_step1.Activate();
+                }
+                else if (tinyconfiguaration._other_step3.other_updater.currentDevice == DeviceManager.RENVABEX_Device.SpiderII)
+                {
+                    tinyconfiguaration._spiderIIupdater_step1.Activate();
+                }
+            }
+        }
+
+        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            // The label's own text is the target, so the shown text and the opened address never
+            // differ.
+            TinyConfiguaration.OpenWebsite(linkLabel1.Text);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.bt_spider_stepfailed_stepover = new Button();
+            this.label3 = new Label();
+            this.label5 = new Label();
+            this.label4 = new Label();
+            this.linkLabel1 = new LinkLabel();
+            this.device_title_txt = new Flex.TransparentLabel();
+            this.SuspendLayout();
+            // 
+            // bt_spider_stepfailed_stepover
+            // 
+            this.bt_spider_stepfailed_stepover.Location = new Point(524, 336);
+            this.bt_spider_stepfailed_stepover.Name = "bt_spider_stepfailed_stepover";
+            this.bt_spider_stepfailed_stepover.Size = new Size(75, 23);
+            this.bt_spider_stepfailed_stepover.TabIndex = 20;
+            this.bt_spider_stepfailed_stepover.Text = "&Start Over";
+            this.bt_spider_stepfailed_stepover.UseVisualStyleBackColor = true;
+            this.bt_spider_stepfailed_stepover.Click += new EventHandler(this.bt_spider_stepfailed_stepover_Click);
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.BackColor = Color.Transparent;
+            this.label3.ForeColor = Color.White;
+            this.label3.Location = new Point(105, 133);
+            this.label3.Name = "label3";
+            this.label3.Size = new Size(168, 13);
+            this.label3.TabIndex = 32;
+            this.label3.Text = "- Please click Start Over to restart.";
+            // 
+            // label5
+            // 
+            this.label5.AutoSize = true;
+            this.label5.BackColor = Color.Transparent;
+            this.label5.ForeColor = Color.White;
+            this.label5.Location = new Point(113, 177);
+            this.label5.Name = "label5";
+            this.label5.Size = new Size(206, 13);
+            this.label5.TabIndex = 30;
+            this.label5.Text = "for information on how to update manually.";
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.BackColor = Color.Transparent;
+            this.label4.ForeColor = Color.White;
+            this.label4.Location = new Point(105, 156);
+            this.label4.Name = "label4";
+            this.label4.Size = new Size(86, 13);
+            this.label4.TabIndex = 29;
+            this.label4.Text = "- Or you can visit";
+            // 
+            // linkLabel1
+            // 
+            this.linkLabel1.AutoSize = true;
+            this.linkLabel1.BackColor = Color.Transparent;
+            this.linkLabel1.ForeColor = Color.White;
+            this.linkLabel1.Location = new Point(195, 156);
+            this.linkLabel1.Name = "linkLabel1";
+            this.linkLabel1.Size = new Size(289, 13);
+            this.linkLabel1.TabIndex = 28;
+            this.linkLabel1.TabStop = true;
+            this.linkLabel1.Text = "https://docs.example/firmware-update";
+            this.linkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+            // 
+            // device_title_txt
+            // 
+            this.device_title_txt.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.device_title_txt.ForeColor = SystemColors.ControlLightLight;
+            this.device_title_txt.Location = new Point(174, 74);
+            this.device_title_txt.Name = "device_title_txt";
+            this.device_title_txt.Size = new Size(385, 24);
+            this.device_title_txt.TabIndex = 33;
+            this.device_title_txt.TabStop = false;
+            this.device_title_txt.Text = "XXXX updating failed!";
+            this.device_title_txt.TextAlign = ContentAlignment.TopLeft;
+            // 
+            // Other_StepFailed
+            // 
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.BackColor = SystemColors.ControlLight;
+            this.BackgroundImage = Properties.Resources.BackGround8;
+            this.BackgroundImageLayout = ImageLayout.Stretch;
+            this.ClientSize = new Size(624, 376);
+            this.ControlBox = false;
+            this.Controls.Add(this.device_title_txt);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.linkLabel1);
+            this.Controls.Add(this.bt_spider_stepfailed_stepover);
+            this.FormBorderStyle = FormBorderStyle.None;
+            this.Location = new Point(180, 0);
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "Other_StepFailed";
+            this.ShowIcon = false;
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.Manual;
+            this.Text = "SpiderForm_Step1";
+            this.Load += new EventHandler(this.SpiderForm_Step1_Load);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
