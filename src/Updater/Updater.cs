@@ -869,6 +869,9 @@ namespace BrariDex.Updater
         public Boolean LoadFirmware(TinyConfiguaration tinyconfiguaration)
         {
             Boolean no_error = false;
+            // The name written back after the update is the board's own, unless one was set.
+            if (s_FriendlyName.Length == 0)
+                s_FriendlyName = tinyconfiguaration._connectionform.GetFriendlyName() ?? "";
             DumpToOutput("Updating Firmware. Please wait... ", true,null);
 
             tinyconfiguaration._connectionform.DisconnectCurrentDevice(true);
@@ -1337,6 +1340,7 @@ namespace BrariDex.Updater
                 }
                 s_FirmwarePath_full = fileName.Substring(0, ltr);
                 s_FirmwareFiles_full = dlg.FileNames;
+                firmware_files_count = s_FirmwareFiles_full.Length;
                 if (s_FirmwareFiles_full != null && s_FirmwareFiles_full.Length > 0)
                 {
                     s_SigFiles_full = new String[s_FirmwareFiles_full.Length];

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Threading;
 using BrariDex.Updater;
-using DeviceManager;
 namespace BrariDex.Updater.Cerb
 {
     public partial class CerbForm_Step3 : Form

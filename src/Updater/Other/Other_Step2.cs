@@ -7,12 +7,12 @@ using System.Windows.Forms;
 using Microsoft.NetMicroFramework.Tools.MFDeployTool.Engine;
 using BrariDex.Properties;
 
-namespace BrariDex.Updater.G120
+namespace BrariDex.Updater.Other
 {
     /// <summary>
-    /// Second G120 wizard step. The previous step sets g120_updater before calling Activate.
+    /// Firmware-file step shared by the wizards. The previous step sets other_updater before calling Activate.
     /// </summary>
-    public class G120Form_Step2 : Form
+    public class Other_Step2 : Form
     {
         private IContainer components = null;
         private Flex.TransparentLabel transparentLabel1;
@@ -26,10 +26,10 @@ namespace BrariDex.Updater.G120
         private ColumnHeader columnHeader3;
         private ColumnHeader columnHeader4;
 
-        public Updater g120_updater = null;
+        public Updater other_updater = null;
         TinyConfiguaration tinyconfiguaration;
 
-        public G120Form_Step2(TinyConfiguaration tinycfg)
+        public Other_Step2(TinyConfiguaration tinycfg)
         {
 
             InitializeComponent();
@@ -146,7 +146,7 @@ namespace BrariDex.Updater.G120
             this.columnHeader4.Text = "Size";
             this.columnHeader4.Width = 66;
             // 
-            // G120Form_Step2
+            // Other_Step2
             // 
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
@@ -165,7 +165,7 @@ namespace BrariDex.Updater.G120
             this.Location = new Point(180, 0);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "G120Form_Step2";
+            this.Name = "Other_Step2";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.Manual;
@@ -179,14 +179,23 @@ namespace BrariDex.Updater.G120
         {
             // Activated can fire before any step has assigned the updater, so nothing is done
             // until it is set.
-            if (g120_updater == null) return;
+            if (other_updater == null) return;
 
-            tb_g120_step2_firmware_textbox.Text = g120_updater.s_FirmwarePath_full;
+            string updatetitle = other_updater.GetCurrentDeviceUpdateName();
+            if (updatetitle != null && updatetitle.Length > 0)
+            {
+                transparentLabel1.Text = updatetitle + " Updater";
+            }
+            else
+            {
+                transparentLabel1.Text = "";
+            }
+            tb_g120_step2_firmware_textbox.Text = other_updater.s_FirmwarePath_full;
 
             // The updater fills this form's list view. Each activation starts a new thread for the
             // listing.
-            g120_updater.listViewFiles = listViewFiles;
-            new Thread(g120_updater.AddFirmwareFilesToListView).Start();
+            other_updater.listViewFiles = listViewFiles;
+            new Thread(other_updater.AddFirmwareFilesToListView).Start();
             
         }
       
@@ -198,22 +207,22 @@ namespace BrariDex.Updater.G120
         private void bt_g120_step3_back_Click(object sender, EventArgs e)
         {
 
-            tinyconfiguaration._g120updater_step1.g120_updater = g120_updater;
+            tinyconfiguaration._g120updater_step1.g120_updater = other_updater;
             tinyconfiguaration._g120updater_step1.Activate();
         }
 
         private void bt_g120_step3_next_Click(object sender, EventArgs e)
         {
             // The wizard advances only when the updater reports it is ready.
-            if (g120_updater.IsReadyToUpdate(tinyconfiguaration))
+            if (other_updater.IsReadyToUpdate(tinyconfiguaration))
             {
             MessageBox.Show("If you are having issues with this application, " +
                 "try connecting external power to the board during operation.", "FEZ Config", MessageBoxButtons.OK,
                 MessageBoxIcon.Information);
             // The updater is handed over before Activate, so step 3's Activated handler finds it
             // set.
-            tinyconfiguaration._g120updater_step3.g120_updater = g120_updater;
-            tinyconfiguaration._g120updater_step3.Activate();}
+            tinyconfiguaration._other_step3.other_updater = other_updater;
+            tinyconfiguaration._other_step3.Activate();}
         }
 
         private void spider_step1_tinybooter_button_Click(object sender, EventArgs e)
@@ -223,11 +232,11 @@ namespace BrariDex.Updater.G120
 
         private void spider_step1_firmware_button_Click(object sender, EventArgs e)
         {
-            g120_updater.OpenDialogForFirmware();
+            other_updater.OpenDialogForFirmware();
             // A null or empty path clears the text box instead of leaving a stale path shown.
-            if (g120_updater.s_FirmwarePath_full != null && g120_updater.s_FirmwarePath_full.Length > 0)
+            if (other_updater.s_FirmwarePath_full != null && other_updater.s_FirmwarePath_full.Length > 0)
             {
-                tb_g120_step2_firmware_textbox.Text = g120_updater.s_FirmwarePath_full;
+                tb_g120_step2_firmware_textbox.Text = other_updater.s_FirmwarePath_full;
             }
             else
             {
@@ -235,7 +244,7 @@ namespace BrariDex.Updater.G120
             }
 
             // Unlike the Activated handler, this refresh runs on the UI thread.
-            g120_updater.AddFirmwareFilesToListView();
+            other_updater.AddFirmwareFilesToListView();
         }
 
     }
