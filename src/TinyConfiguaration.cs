@@ -174,13 +174,17 @@ namespace BrariDex
             this.groupbox_menu.BringToFront();
         }
 
+        /// <summary>
+        /// Menu entries are labels: they take no focus, so the page they bring forward gets its
+        /// Activated event.
+        /// </summary>
         private void AddMenu(string text, int top, EventHandler click)
         {
-            Button item = new Button();
+            Flex.TransparentLabel item = new Flex.TransparentLabel();
             item.Location = new Point(8, top);
             item.Size = new Size(156, 24);
             item.Text = text;
-            item.UseVisualStyleBackColor = true;
+            item.TextAlign = ContentAlignment.MiddleLeft;
             item.Click += click;
             groupbox_menu.Controls.Add(item);
         }
@@ -288,11 +292,19 @@ namespace BrariDex
             return any;
         }
 
+        /// <summary>
+        /// Opens the url with the system's handler for it.
+        /// </summary>
         public static void OpenWebsite(string url)
         {
             try
             {
-                System.Diagnostics.Process.Start(url);
+                // Mono's shell execute finds no handler for a URL; on Linux xdg-open is the
+                // system's handler.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    System.Diagnostics.Process.Start("xdg-open", url);
+                else
+                    System.Diagnostics.Process.Start(url);
             }
             catch (Exception)
             {

@@ -16,6 +16,15 @@ namespace BrariDex.Updater.Common
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The same dialog with another message, for the other "not found" errors.
+        /// </summary>
+        protected BootloaderError(string message)
+        {
+            InitializeComponent();
+            this.lb_message.Text = message;
+        }
+
         private void InitializeComponent()
         {
             this.lb_message = new Label();
