@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace BrariDex.Tests
+{
+    public class UpdaterTests
+    {
+        // One Motorola S-record: type, count, address, data, one's-complement checksum.
+        private static string Record(char type, int addressBytes, uint address, byte[] data)
+        {
+            StringBuilder sb = new StringBuilder("S").Append(type);
+            int count = addressBytes + data.Length + 1;
+            int sum = count;
+            sb.Append(count.ToString("X2"));
+            for (int i = addressBytes - 1; i >= 0; i--)
+            {
+                byte a = (byte)(address >> (8 * i));
+                sum += a;
+                sb.Append(a.ToString("X2"));
+            }
+            foreach (byte d in data)
+            {
+                sum += d;
+                sb.Append(d.ToString("X2"));
+            }
+            return sb.Append((~sum & 0xFF).ToString("X2")).ToString();
+        }
+
+        // Two firmware images (S1 then S9; S3 then S7) with their signatures.
+        private static void WriteFirmware(string dir)
+        {
+            Directory.CreateDirectory(dir);
+            byte[] a = Enumerable.Range(0, 16).Select(i => (byte)i).ToArray();
+            byte[] c = Enumerable.Range(0, 16).Select(i => (byte)(0xF0 - i)).ToArray();
+            File.WriteAllLines(Path.Combine(dir, "ER_CONFIG.hex"), new[] { Record('1', 2, 0x1000, a), Record('1', 2, 0x1010, a), Record('9', 2, 0, new byte[0]) });
+            File.WriteAllLines(Path.Combine(dir, "ER_FLASH.hex"), new[] { Record('3', 4, 0x08004000, c), Record('7', 4, 0, new byte[0]) });
+            File.WriteAllBytes(Path.Combine(dir, "ER_CONFIG.sig"), new byte[128]);
+            File.WriteAllBytes(Path.Combine(dir, "ER_FLASH.sig"), new byte[128]);
+        }
+
+        [Fact]
+        public void FirmwareUpdate_OtherWizard_DeploysAndReadsBackVersion_KeepsFriendlyName()
+        {
+            using (Bench b = new Bench("G400_Board3 USB 4.2.11.2 4.2.11.1 3"))
+            {
+                TinyConfiguaration w = b.Open();
+                string listed = w.s_DeviceName[w._currentDeviceIndex];
+                Assert.Equal("G400_Board3", listed);
+
+                // As the "Other" menu item and wizard step 3 set it up.
+                BrariDex.Updater.Updater u = new BrariDex.Updater.Updater(DeviceManager.RENVABEX_Device.Unknow, listed);
+                u.progressbar = Bench.Find<ProgressBar>(w._other_step3, "progressbar_other_step3");
+                u.richtextbox_log = Bench.Find<RichTextBox>(w._other_step3, "richtextbox_other_step3");
+                u.progress_tilte = w._other_step3.lb_other_step3_tiltle;
+                u.s_FirmwarePath_full = Path.Combine(b.Dir, "fw");
+                WriteFirmware(u.s_FirmwarePath_full);
+                u.SearchFirmwareFiles();
+                Assert.Equal(2, u.firmware_files_count);
+                Assert.True(u.IsReadyToUpdate(w));
+
+                bool correct = false, loaded = false;
+                Bench.RunPumping(() => { correct = u.isCorrectDevice(w); if (correct) loaded = u.LoadFirmware(w); }, 60);
+
+                Assert.True(correct, u.richtextbox_log.Text);
+                Assert.Equal("4.2.11.1", u.s_TinyBooter_version);
+                Assert.True(loaded, u.richtextbox_log.Text);
+                Assert.Equal("4.2.11.2", u.s_Firmware_version);
+                Assert.Equal(2, u.richtextbox_log.Text.Split(new[] { "... successful!" }, StringSplitOptions.None).Length - 1);
+                Assert.Equal(new[] { "G400_Board3" }, w.s_DeviceName);
+                Assert.Null(w._deviceManager._mfdevice);
+            }
+        }
+
+        [Fact]
+        public void CerbFamily_FindsFirmwareInSdkFolderRegisteredInHKLM()
+        {
+            // Needs MONO_IOMAP=all (tests.runsettings): the code joins the folders with backslashes.
+            const string key = @"SOFTWARE\Wow6432Node\Microsoft\.NETMicroFramework\v4.2\AssemblyFoldersEx\RENVABEX Premium NETMF v4.2 SDK";
+            Assert.True(Environment.Is64BitOperatingSystem);
+            string before = NETUtil.AccessRegister.FindRegisterValue(key, 0);
+            Assert.True(before == null || before.Contains("braridex-sdk-"), "an SDK is registered: " + before);
+            string root = Path.Combine(Path.GetTempPath(), "braridex-sdk-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                WriteFirmware(Path.Combine(root, "RENVABEX OSHW NETMF v4.2 SDK", "FEZ Cerb Family", "Firmware", "Non Ethernet"));
+                using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
+                {
+                    // The code cuts the last 37 characters off the registered folder.
+                    k.SetValue("", root + "/RENVABEX Premium NETMF v4.2 SDK\\Assem");
+                    k.Flush(); // else Mono's delayed save may bring the key back after the delete
+                }
+
+                BrariDex.Updater.Updater u = new BrariDex.Updater.Updater(DeviceManager.RENVABEX_Device.Cerberus);
+                u.Init_RENVABEX_SDK_Path();
+
+                Assert.Equal(2, u.firmware_files_count);
+                Assert.Equal(new[] { "ER_CONFIG.hex", "ER_FLASH.hex" }, u.s_FirmwareFiles_full.Select(f => f.Split('/', '\\').Last()).OrderBy(n => n));
+                Assert.Equal(2, u.s_SigFiles_full.Length);
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(key, false);
+                Directory.Delete(root, true);
+            }
+        }
+    }
+}
