@@ -21,7 +21,13 @@ namespace BrariDex.Tests
                     .Select(f => (Form)f.GetValue(w)).ToArray();
                 Assert.Equal(22, pages.Length);
                 Assert.All(pages, p => Assert.Contains(p, w.MdiChildren));
-                Assert.Equal(12, w.Controls.Cast<Control>().Single(m => m.GetType().Name == "GroupBoxBoder").Controls.OfType<Button>().Count());
+                // A menu entry brings its page forward.
+                Control menu = w.Controls.Cast<Control>().Single(m => m.GetType().Name == "GroupBoxBoder");
+                Control entry = menu.Controls.Cast<Control>().Single(m => m.Text == "Network Configuration");
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(entry, new object[] { EventArgs.Empty });
+                Application.DoEvents();
+                Assert.Same(w._networkform, w.ActiveMdiChild);
+                Assert.Equal(TinyConfiguaration.FORM.FORM_NETWORK, w.formActive_flag);
 
                 Assert.Equal(new object[] { "G120_Board1", "Hydra_Board4" }, w._connectionform.cb_DeviceName.Items.Cast<object>());
                 Assert.Equal(0, w._currentDeviceIndex);
