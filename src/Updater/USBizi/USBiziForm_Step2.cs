@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace BrariDex.Updater.USBizi
 {
     /// <summary>
-    /// Second USBizi step: loads the firmware through the boot loader on a worker thread and shows
+    /// Second USBizi step: loads the TinyBooter through the boot loader on a worker thread and shows
     /// progress, log and outcome.
     /// </summary>
     public class USBiziForm_Step2 : Form
