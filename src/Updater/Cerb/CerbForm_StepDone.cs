@@ -1,127 +1,27 @@
-using System;
-using System.Windows.Forms;
-using System.Drawing;
-
 namespace BrariDex.Updater.Cerb
 {
     /// <summary>
-    /// Shown after a successful Cerb update, with the firmware version read back from the board.
+    /// Shown after a successful Cerb Family update; Start Over runs the update again, as the wizard
+    /// has no earlier page.
     /// </summary>
-    public class CerbForm_StepDone : Form
+    public class CerbForm_StepDone : Other.Other_StepDone
     {
-        private Button bt_cerb_stepdone_stepover;
-        private Label lb_firmware_version;
-        private Flex.TransparentLabel device_title_txt;
-        private TinyConfiguaration tinyconfiguaration;
-        private System.ComponentModel.IContainer components = null;
-        public Updater Cerb_updater = null;
-
         public CerbForm_StepDone(TinyConfiguaration tinycfg)
+            : base(tinycfg)
         {
-            InitializeComponent();
-            tinyconfiguaration = tinycfg;
-            Activated += new EventHandler(CerbForm_StepDone_Activated);
+            Name = "CerbForm_StepDone";
         }
 
-        private void CerbForm_StepDone_Activated(object sender, EventArgs e)
+        public Updater Cerb_updater
         {
-            if (Cerb_updater == null)
-                return;
-
-            Updater.isThreadRunning = false;
-            string updatetitle = Cerb_updater.GetCurrentDeviceUpdateName();
-            if (updatetitle != null && updatetitle.Length > 0)
-            {
-                device_title_txt.Text = updatetitle + " updated successfully!";
-            }
-            else
-            {
-                device_title_txt.Text = "";
-            }
-            lb_firmware_version.Text = "Firmware version: " + Cerb_updater.s_Firmware_version;
+            get { return other_updater; }
+            set { other_updater = value; }
         }
 
-        /// <summary>
-        /// Cerb has no page before step three, so Start Over goes back there.
-        /// </summary>
-        private void bt_cerb_stepdone_stepover_Click(object sender, EventArgs e)
+        protected override void StartOver()
         {
             tinyconfiguaration._cerbupdater_step3.cerb_updater = Cerb_updater;
             tinyconfiguaration._cerbupdater_step3.Activate();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        private void InitializeComponent()
-        {
-            this.bt_cerb_stepdone_stepover = new Button();
-            this.lb_firmware_version = new Label();
-            this.device_title_txt = new Flex.TransparentLabel();
-            this.SuspendLayout();
-            // 
-            // bt_cerb_stepdone_stepover
-            // 
-            this.bt_cerb_stepdone_stepover.Location = new Point(524, 336);
-            this.bt_cerb_stepdone_stepover.Name = "bt_cerb_stepdone_stepover";
-            this.bt_cerb_stepdone_stepover.Size = new Size(75, 23);
-            this.bt_cerb_stepdone_stepover.TabIndex = 20;
-            this.bt_cerb_stepdone_stepover.Text = "&Start Over";
-            this.bt_cerb_stepdone_stepover.UseVisualStyleBackColor = true;
-            this.bt_cerb_stepdone_stepover.Click += new EventHandler(this.bt_cerb_stepdone_stepover_Click);
-            // 
-            // lb_firmware_version
-            // 
-            this.lb_firmware_version.AutoSize = true;
-            this.lb_firmware_version.BackColor = Color.Transparent;
-            this.lb_firmware_version.ForeColor = Color.White;
-            this.lb_firmware_version.Location = new Point(105, 133);
-            this.lb_firmware_version.Name = "lb_firmware_version";
-            this.lb_firmware_version.Size = new Size(92, 13);
-            this.lb_firmware_version.TabIndex = 32;
-            this.lb_firmware_version.Text = "Firmware version: ";
-            // 
-            // device_title_txt
-            // 
-            this.device_title_txt.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            this.device_title_txt.ForeColor = SystemColors.ControlLightLight;
-            this.device_title_txt.Location = new Point(174, 74);
-            this.device_title_txt.Name = "device_title_txt";
-            this.device_title_txt.Size = new Size(385, 24);
-            this.device_title_txt.TabIndex = 33;
-            this.device_title_txt.TabStop = false;
-            this.device_title_txt.Text = "XXXX updated successfully!";
-            this.device_title_txt.TextAlign = ContentAlignment.TopLeft;
-            // 
-            // CerbForm_StepDone
-            // 
-            this.AutoScaleDimensions = new SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.BackColor = SystemColors.ControlLight;
-            this.BackgroundImage = Properties.Resources.BackGround8;
-            this.BackgroundImageLayout = ImageLayout.Stretch;
-            this.ClientSize = new Size(624, 376);
-            this.ControlBox = false;
-            this.Controls.Add(this.device_title_txt);
-            this.Controls.Add(this.lb_firmware_version);
-            this.Controls.Add(this.bt_cerb_stepdone_stepover);
-            this.FormBorderStyle = FormBorderStyle.None;
-            this.Location = new Point(180, 0);
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "CerbForm_StepDone";
-            this.ShowIcon = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.Manual;
-            this.Text = "CerbForm_StepDone";
-            this.ResumeLayout(false);
-            this.PerformLayout();
         }
     }
 }

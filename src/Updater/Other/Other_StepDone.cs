@@ -5,14 +5,15 @@ using System.Drawing;
 namespace BrariDex.Updater.Other
 {
     /// <summary>
-    /// Shown after a successful update, with the firmware version read back from the board.
+    /// Shown after a successful update, with the firmware version read back from the board. The
+    /// Hydra and Cerb wizards' done pages are this page with their own Start Over.
     /// </summary>
     public class Other_StepDone : Form
     {
         private Button bt_other_stepdone_stepover;
         private Label lb_firmware_version;
         private Flex.TransparentLabel device_title_txt;
-        private TinyConfiguaration tinyconfiguaration;
+        protected TinyConfiguaration tinyconfiguaration;
         private System.ComponentModel.IContainer components = null;
         public Updater other_updater = null;
 
@@ -49,7 +50,11 @@ namespace BrariDex.Updater.Other
         {
             if (other_updater == null)
                 return;
+            StartOver();
+        }
 
+        protected virtual void StartOver()
+        {
             if (other_updater.isNeedUpdateTinyBooter == false)
             {
                 tinyconfiguaration._other_step2.Activate();
