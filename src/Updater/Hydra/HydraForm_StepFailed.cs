@@ -5,7 +5,8 @@ using System.Drawing;
 namespace BrariDex.Updater.Hydra
 {
     /// <summary>
-    /// Shown after a failed Hydra update. Offers Start Over and a manual-update link.
+    /// Shown after a failed Hydra update. Offers Start Over and a manual-update link. The Cerb
+    /// wizard's failed page is this page with its own Start Over.
     /// </summary>
     public class HydraForm_StepFailed : Form
     {
@@ -15,7 +16,7 @@ namespace BrariDex.Updater.Hydra
         private Label label5;
         private LinkLabel linkLabel1;
         private Flex.TransparentLabel device_title_txt;
-        private TinyConfiguaration tinyconfiguaration;
+        protected TinyConfiguaration tinyconfiguaration;
         private System.ComponentModel.IContainer components = null;
         public Updater hydra_updater = null;
 
@@ -46,6 +47,11 @@ namespace BrariDex.Updater.Hydra
         }
 
         private void bt_hydra_stepfailed_stepover_Click(object sender, EventArgs e)
+        {
+            StartOver();
+        }
+
+        protected virtual void StartOver()
         {
             tinyconfiguaration._hydraupdater_step2.hydra_updater = hydra_updater;
             tinyconfiguaration._hydraupdater_step2.Activate();
@@ -140,7 +146,7 @@ namespace BrariDex.Updater.Hydra
             this.device_title_txt.Size = new Size(385, 24);
             this.device_title_txt.TabIndex = 33;
             this.device_title_txt.TabStop = false;
-            this.device_title_txt.Text = "Hydra updating failed!";
+            this.device_title_txt.Text = "XXXX updating failed!";
             this.device_title_txt.TextAlign = ContentAlignment.TopLeft;
             // 
             // HydraForm_StepFailed
