@@ -192,6 +192,9 @@ namespace BrariDex
         private void ShowPage(Form page, FORM flag)
         {
             formActive_flag = flag;
+            // A page already in front gets no Activated event, so another one comes forward first
+            // and the page reads the updater its menu entry has just set.
+            if (ActiveMdiChild == page) _connectionform.Activate();
             page.Activate();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -23,11 +24,21 @@ namespace BrariDex.Tests
                 Assert.All(pages, p => Assert.Contains(p, w.MdiChildren));
                 // A menu entry brings its page forward.
                 Control menu = w.Controls.Cast<Control>().Single(m => m.GetType().Name == "GroupBoxBoder");
-                Control entry = menu.Controls.Cast<Control>().Single(m => m.Text == "Network Configuration");
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(entry, new object[] { EventArgs.Empty });
+                Action<string> click = text => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(menu.Controls.Cast<Control>().Single(m => m.Text == text), new object[] { EventArgs.Empty });
+                click("Network Configuration");
                 Application.DoEvents();
                 Assert.Same(w._networkform, w.ActiveMdiChild);
                 Assert.Equal(TinyConfiguaration.FORM.FORM_NETWORK, w.formActive_flag);
+                // G400 then Other: the page they share, already in front, reads the Other updater.
+                b.RegisterSdk("/Assemblies"); // G400 cuts 10 characters and looks in G400\Firmware
+                UpdaterTests.WriteFirmware(Path.Combine(b.Dir, "G400", "Firmware"));
+                ListView files = Bench.Find<ListView>(w._other_step2, "listViewFiles");
+                click("G400 Updater");
+                Bench.PumpUntil(() => files.Items.Count == 2, 10);
+                click("Other Updater");
+                Bench.PumpUntil(() => files.Items.Count == 1 && files.Items[0].Text == "No files are selected!", 10);
+                Assert.Equal("G120_Board1 Updater", Bench.Find<Control>(w._other_step2, "transparentLabel1").Text);
 
                 Assert.Equal(new object[] { "G120_Board1", "Hydra_Board4" }, w._connectionform.cb_DeviceName.Items.Cast<object>());
                 Assert.Equal(0, w._currentDeviceIndex);

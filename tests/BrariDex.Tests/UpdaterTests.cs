@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace BrariDex.Tests
@@ -32,7 +31,7 @@ namespace BrariDex.Tests
         }
 
         // Two firmware images (S1 then S9; S3 then S7) with their signatures.
-        private static void WriteFirmware(string dir)
+        internal static void WriteFirmware(string dir)
         {
             Directory.CreateDirectory(dir);
             byte[] a = Enumerable.Range(0, 16).Select(i => (byte)i).ToArray();
@@ -80,20 +79,11 @@ namespace BrariDex.Tests
         public void CerbFamily_FindsFirmwareInSdkFolderRegisteredInHKLM()
         {
             // Needs MONO_IOMAP=all (tests.runsettings): the code joins the folders with backslashes.
-            const string key = @"SOFTWARE\Wow6432Node\Microsoft\.NETMicroFramework\v4.2\AssemblyFoldersEx\RENVABEX Premium NETMF v4.2 SDK";
-            Assert.True(Environment.Is64BitOperatingSystem);
-            string before = NETUtil.AccessRegister.FindRegisterValue(key, 0);
-            Assert.True(before == null || before.Contains("braridex-sdk-"), "an SDK is registered: " + before);
-            string root = Path.Combine(Path.GetTempPath(), "braridex-sdk-" + Guid.NewGuid().ToString("N"));
-            try
+            using (Bench b = new Bench())
             {
-                WriteFirmware(Path.Combine(root, "RENVABEX OSHW NETMF v4.2 SDK", "FEZ Cerb Family", "Firmware", "Non Ethernet"));
-                using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
-                {
-                    // The code cuts the last 37 characters off the registered folder.
-                    k.SetValue("", root + "/RENVABEX Premium NETMF v4.2 SDK\\Assem");
-                    k.Flush(); // else Mono's delayed save may bring the key back after the delete
-                }
+                WriteFirmware(Path.Combine(b.Dir, "RENVABEX OSHW NETMF v4.2 SDK", "FEZ Cerb Family", "Firmware", "Non Ethernet"));
+                // The code cuts the last 37 characters off the registered folder.
+                b.RegisterSdk("/RENVABEX Premium NETMF v4.2 SDK\\Assem");
 
                 BrariDex.Updater.Updater u = new BrariDex.Updater.Updater(DeviceManager.RENVABEX_Device.Cerberus);
                 u.Init_RENVABEX_SDK_Path();
@@ -101,11 +91,6 @@ namespace BrariDex.Tests
                 Assert.Equal(2, u.firmware_files_count);
                 Assert.Equal(new[] { "ER_CONFIG.hex", "ER_FLASH.hex" }, u.s_FirmwareFiles_full.Select(f => f.Split('/', '\\').Last()).OrderBy(n => n));
                 Assert.Equal(2, u.s_SigFiles_full.Length);
-            }
-            finally
-            {
-                Registry.LocalMachine.DeleteSubKeyTree(key, false);
-                Directory.Delete(root, true);
             }
         }
     }
