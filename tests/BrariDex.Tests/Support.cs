@@ -72,13 +72,7 @@ namespace BrariDex.Tests
             Thread t = new Thread(() => { try { work(); } catch (Exception e) { error = e; } });
             t.IsBackground = true;
             t.Start();
-            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
-            while (t.IsAlive && DateTime.UtcNow < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            if (t.IsAlive) throw new TimeoutException("worker still running after " + seconds + " s");
+            PumpUntil(() => !t.IsAlive, seconds);
             if (error != null) throw new Exception("worker failed", error);
         }
 
