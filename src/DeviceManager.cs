@@ -54,17 +54,23 @@ namespace BrariDex
         }
         public void Dispose()
         {
-            // Only the flag is set and finalization suppressed, so the finalizer and an explicit
-            // call behave the same.
+            // The list update subscription is dropped and the connected device, with the engine
+            // it holds, is closed. The finalizer and an explicit call behave the same.
             _disposed = true;
+            _mfdeploy.OnDeviceListUpdate -= new EventHandler<EventArgs>(_mfdeploy_OnDeviceListUpdate);
+            if (_mfdevice != null)
+            {
+                _mfdevice.Dispose();
+                _mfdevice = null;
+            }
+            _engine = null;
             GC.SuppressFinalize(this);
         }
         public Engine Engine
         {
             get
             {
-                // A disposed manager never creates an engine, but it still returns one it already
-                // holds. The device's own engine is preferred, and a new engine on _portDefinition
+                // A disposed manager never creates an engine. The device's own engine is preferred, and a new engine on _portDefinition
                 // is started only when the device has none.
                 if (_engine == null && !_disposed)
                 {
@@ -162,12 +168,13 @@ namespace BrariDex
 
         public bool ConnectToDevice(int comboboxIndex, int trycount, bool showMsg)
         {
-            // Any earlier connection is dropped before the new one is tried, so a failed attempt
-            // leaves no connection at all.
+            // Any earlier connection, and the engine taken from it, is dropped before the new one
+            // is tried, so a failed attempt leaves no connection at all.
             if (_mfdevice != null)      // old
             {
                 _mfdevice.Dispose();
                 _mfdevice = null;
+                _engine = null;
             }
 
             // An index of -1 means nothing is selected in the combo box.
@@ -331,9 +338,9 @@ namespace BrariDex
         {
             return Convert4BytesAddressStringToInt(address, false);
         }
-        public UInt32 Convert6BytesMacAddressStringToInt(String address)
+        public UInt64 Convert6BytesMacAddressStringToInt(String address)
         {
-            UInt32 iNumber = 0;
+            UInt64 iNumber = 0;
             string s_number = "";
             int iStart = 0, iBit = 0;
             int dot_count = 0;
@@ -351,16 +358,16 @@ namespace BrariDex
                         s_number = address.Substring(iStart, i - iStart);
                     }
                     // The first field lands in the lowest byte and each later field is shifted
-                    // eight bits higher. The result is UInt32.MaxValue unless exactly six fields
+                    // eight bits higher. The result is UInt64.MaxValue unless exactly six fields
                     // are found.
-                    iNumber |= (UInt32)(NETUtil.ConvertUtil.HexStringToInt(s_number) << iBit);
+                    iNumber |= (UInt64)NETUtil.ConvertUtil.HexStringToInt(s_number) << iBit;
                     iBit += 8;
                     iStart = i + 1;
                     dot_count++;
                 }
             }
 
-            return dot_count == 6 ? iNumber : UInt32.MaxValue;
+            return dot_count == 6 ? iNumber : UInt64.MaxValue;
         }
 
         public UInt32 Convert4BytesAddressStringToInt(String address, Boolean ismac)
@@ -412,13 +419,13 @@ namespace BrariDex
                     if (address[iStart] == '-')
                     {
                         buffer = address.Substring(iEnd, iStart - iEnd);
-                        mac[i_index] = (byte)NETUtil.ConvertUtil.HexStringToInt(buffer);
+                        if (i_index < 6) mac[i_index] = (byte)NETUtil.ConvertUtil.HexStringToInt(buffer);
                         i_index++;
                     }
                     else if (iStart == address.Length - 1)
                     {
                         buffer = address.Substring(iEnd, iStart - iEnd + 1);
-                        mac[i_index] = (byte)NETUtil.ConvertUtil.HexStringToInt(buffer);
+                        if (i_index < 6) mac[i_index] = (byte)NETUtil.ConvertUtil.HexStringToInt(buffer);
                         i_index++;
                     }
 
@@ -427,7 +434,7 @@ namespace BrariDex
             }
 
             // For example, "00-1A-2B-3C-4D-5E" gives the bytes 0x00, 0x1A, 0x2B, 0x3C, 0x4D, 0x5E.
-            // Fewer than six fields return null.
+            // Fewer or more than six fields return null.
             return i_index == 6 ? mac : null;
         }
 

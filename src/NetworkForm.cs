@@ -1305,14 +1305,14 @@ namespace BrariDex
                 }
                 uint DefaultGateway_dec = tinyconfiguaration._deviceManager.Convert4BytesAddressStringToInt(page0_tb_DefaultGateway.Text);
 
-                uint MacAddress_dec;
+                UInt64 MacAddress_dec;
                 try
                 {
                     MacAddress_dec = tinyconfiguaration._deviceManager.Convert6BytesMacAddressStringToInt(this.page0_tb_MacAddress.Text);
-                    // uint.MaxValue is the converter's invalid-MAC result and is treated like a
+                    // UInt64.MaxValue is the converter's invalid-MAC result and is treated like a
                     // parse exception. The number itself is used only for this check; the bytes
                     // written come from ConverMacAddressToArrayString.
-                    if (MacAddress_dec == uint.MaxValue)
+                    if (MacAddress_dec == UInt64.MaxValue)
                     {
                         MessageBox.Show("Invalid MAC address", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         this.Cursor = Cursors.Default;
@@ -1399,9 +1399,11 @@ namespace BrariDex
                         }
                     }
                 }
-                // Apply is disabled after a save, so another apply needs a fresh load.
+                // Apply is disabled after a save, so another apply needs a fresh load. A reconnect
+                // that failed has shown its own message and saved nothing.
                 this.bt_network_apply_page0.Enabled = false;
-                MessageBox.Show("Network configuration has been saved successfully.", "FEZ Config", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                if (RENVABEX_NetworkConfiguration.isSaved)
+                    MessageBox.Show("Network configuration has been saved successfully.", "FEZ Config", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 #endregion
             }
             catch (Exception)
@@ -1419,7 +1421,11 @@ namespace BrariDex
                     MessageBox.Show("No response from device.", "FEZ Config", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
-            tinyconfiguaration.active_usb_event = true;
+            finally
+            {
+                // Also after an early return on a refused field.
+                tinyconfiguaration.active_usb_event = true;
+            }
             this.Cursor = Cursors.Default;
         }
 
@@ -1536,11 +1542,11 @@ namespace BrariDex
                 }
                 uint DefaultGateway_dec = tinyconfiguaration._deviceManager.Convert4BytesAddressStringToInt(page1_tb_DefaultGateway.Text);
 
-                uint MacAddress_dec;
+                UInt64 MacAddress_dec;
                 try
                 {
                     MacAddress_dec = tinyconfiguaration._deviceManager.Convert6BytesMacAddressStringToInt(this.page1_tb_MacAddress.Text);
-                    if (MacAddress_dec == uint.MaxValue)
+                    if (MacAddress_dec == UInt64.MaxValue)
                     {
                         MessageBox.Show("Invalid MAC address", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         this.Cursor = Cursors.Default;
@@ -1616,7 +1622,8 @@ namespace BrariDex
                     }
                 }
                 this.bt_network_apply_page1.Enabled = false;
-                MessageBox.Show("Network configuration has been saved successfully.", "FEZ Config", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                if (RENVABEX_NetworkConfiguration.isSaved)
+                    MessageBox.Show("Network configuration has been saved successfully.", "FEZ Config", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception)
             {
@@ -1631,7 +1638,11 @@ namespace BrariDex
                     MessageBox.Show("No response from device.", "FEZ Config", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
-            tinyconfiguaration.active_usb_event = true;
+            finally
+            {
+                // Also after an early return on a refused field.
+                tinyconfiguaration.active_usb_event = true;
+            }
             this.Cursor = Cursors.Default;
         }
 
@@ -1792,11 +1803,11 @@ namespace BrariDex
                 }
                 uint DefaultGateway_dec = tinyconfiguaration._deviceManager.Convert4BytesAddressStringToInt(page2_tb_DefaultGateway.Text);
 
-                uint MacAddress_dec;
+                UInt64 MacAddress_dec;
                 try
                 {
                     MacAddress_dec = tinyconfiguaration._deviceManager.Convert6BytesMacAddressStringToInt(this.page2_tb_MacAddress.Text);
-                    if (MacAddress_dec == uint.MaxValue)
+                    if (MacAddress_dec == UInt64.MaxValue)
                     {
                         MessageBox.Show("Invalid MAC address", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         this.Cursor = Cursors.Default;
@@ -1878,6 +1889,7 @@ namespace BrariDex
                 // write. This blocks the UI thread for that time.
                 System.Threading.Thread.Sleep(1000);
                 wirelessconfig = null;
+                bool wirelessSaved = false;
                 if (tinyconfiguaration._deviceManager.ConnectToDevice(tinyconfiguaration._currentDeviceIndex, 5))
                 {
                     if (tinyconfiguaration._deviceManager._mfdevice != null)
@@ -1890,12 +1902,14 @@ namespace BrariDex
                         if (ValidateWirelessData(ref wirelessconfig))
                         {
                             wirelessconfig.Save();
+                            wirelessSaved = true;
                         }
                     }
                 }
                 #endregion
                 this.bt_network_apply_page2.Enabled = false;
-                MessageBox.Show("Network configuration has been saved successfully.", "FEZ Config", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                if (RENVABEX_NetworkConfiguration.isSaved && wirelessSaved)
+                    MessageBox.Show("Network configuration has been saved successfully.", "FEZ Config", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception)
             {
@@ -1911,7 +1925,11 @@ namespace BrariDex
                     MessageBox.Show("No response from device.", "FEZ Config", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
-            tinyconfiguaration.active_usb_event = true;
+            finally
+            {
+                // Also after an early return on a refused field.
+                tinyconfiguaration.active_usb_event = true;
+            }
             this.Cursor = Cursors.Default;
         }
 

@@ -100,6 +100,7 @@ namespace BrariDex
 
             dpiX = graphics.DpiX;
             dpiY = graphics.DpiY;
+            graphics.Dispose();
 
             System.Drawing.Size formSize = new System.Drawing.Size((this.Size.Width * 96) / 96, (int)((this.Size.Height * dpiY) / 96));
             this.Size = formSize;

@@ -157,6 +157,7 @@ namespace BrariDex
             set
             {
                 uint flag = ((uint)value) & 0xF;
+                m_cfg.flags &= ~(0xFu << c_ConfigTypeFlagShift);
                 m_cfg.flags |= (flag << c_ConfigTypeFlagShift);
             }
         }
@@ -177,9 +178,9 @@ namespace BrariDex
                 flag = m_cfg.flags & 0xFFFF0000;
 
                 if (value)
-                    m_cfg.flags = 0;
-                else
                     m_cfg.flags = c_SOCK_NETWORKCONFIGURATION_FLAGS_DHCP;
+                else
+                    m_cfg.flags = 0;
 
                 m_cfg.flags |= flag;
             }

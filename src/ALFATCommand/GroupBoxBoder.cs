@@ -53,7 +53,9 @@ namespace ALFATCommand
             g.DrawLine(pen, borderSize, h / 2, textOff, h / 2);
             g.DrawLine(pen, w + textOff+2, h / 2, rect.Width, h / 2);
             SolidBrush br = new SolidBrush(textColor);
-            g.DrawString(this.Text, SystemFonts.DefaultFont, br, textOff+2, 0);
+            g.DrawString(this.Text, Font, br, textOff+2, 0);
+            br.Dispose();
+            pen.Dispose();
         }
     }
 }

@@ -67,6 +67,15 @@ namespace BrariDex.Tests
                 Assert.Equal("10.0.0.7", back.IpAddress.ToString());
                 Assert.Equal(IPAddress.Any, back.Gateway);
 
+                // The DHCP bit and the type bits are set and cleared apart.
+                back.EnableDhcp = true;
+                back.ConfigurationType = RENVABEX_NetworkConfiguration.NetworkConfigType.Wireless;
+                back.ConfigurationType = RENVABEX_NetworkConfiguration.NetworkConfigType.Generic;
+                Assert.Equal(RENVABEX_NetworkConfiguration.NetworkConfigType.Generic, back.ConfigurationType);
+                Assert.True(back.EnableDhcp);
+                back.EnableDhcp = false;
+                Assert.False(back.EnableDhcp);
+
                 // Refused values leave the interface as it was.
                 Assert.Throws<MFInvalidMacAddressException>(() => back.MacAddress = new byte[65]);
                 Assert.Throws<MFInvalidNetworkAddressException>(() => back.IpAddress = IPAddress.IPv6Loopback);
@@ -82,11 +91,12 @@ namespace BrariDex.Tests
             // Stored the way IPAddress stores it (first field in the lowest byte).
             Assert.Equal(BitConverter.ToUInt32(IPAddress.Parse("192.168.1.50").GetAddressBytes(), 0), dm.Convert4BytesAddressStringToInt("192.168.1.50"));
             Assert.Equal(uint.MaxValue, dm.Convert4BytesAddressStringToInt("192.168.1"));
-            Assert.Equal(uint.MaxValue, dm.Convert6BytesMacAddressStringToInt("00-11"));
-            uint bad;
+            Assert.Equal(ulong.MaxValue, dm.Convert6BytesMacAddressStringToInt("00-11"));
+            Assert.Equal(0x00004DFFFFFFFFFFUL, dm.Convert6BytesMacAddressStringToInt("FF-FF-FF-FF-FF-4D"));
+            ulong bad;
             try { bad = dm.Convert6BytesMacAddressStringToInt("zz-11-22-33-44-55"); }
-            catch (FormatException) { bad = uint.MaxValue; }
-            Assert.Equal(uint.MaxValue, bad);
+            catch (FormatException) { bad = ulong.MaxValue; }
+            Assert.Equal(ulong.MaxValue, bad);
             Assert.Equal(new byte[] { 0x00, 0x1A, 0x2B, 0x3C, 0x4D, 0x5E }, dm.ConverMacAddressToArrayString("00-1A-2B-3C-4D-5E"));
             Assert.Null(dm.ConverMacAddressToArrayString("00-1A-2B"));
         }

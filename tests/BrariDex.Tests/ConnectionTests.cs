@@ -64,6 +64,10 @@ namespace BrariDex.Tests
                 Assert.Equal(new Version(4, 2, 10, 7), w._deviceManager._mfdevice.MFDeviceInfo.SolutionBuildVersion);
                 Assert.Equal("Board2", c.GetFriendlyName());
                 Assert.False(w._deviceManager.IsDuplicatePort(1, false));
+                // The engine is the connected board's, also after connecting to another.
+                Assert.Same(w._deviceManager._mfdevice.GetEngine(), w._deviceManager.Engine);
+                Assert.True(w._deviceManager.ConnectToDevice(0));
+                Assert.Same(w._deviceManager._mfdevice.GetEngine(), w._deviceManager.Engine);
 
                 b.SetBoards("G120_Board1 USB 4.2.11.2 4.2.11.1 3", "EMX_Board1 USB 4.2.11.2 4.2.11.1 3");
                 c.RefreshDeviceNameInList(false);
