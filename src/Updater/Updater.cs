@@ -622,7 +622,11 @@ namespace BrariDex.Updater
 
 
             }
-            catch { }
+            catch
+            {
+                // A port that did not open is not kept.
+                CloseSerialPort();
+            }
         }
 
         /// <summary>
@@ -648,8 +652,8 @@ namespace BrariDex.Updater
         }
 
         /// <summary>
-        /// Rebuilds the port from scratch. Returns true when a port object was created for the
-        /// single matching interface.
+        /// Rebuilds the port from scratch. Returns true when the port of the single matching
+        /// interface was opened.
         /// </summary>
         public Boolean ConnectToBootLoader()
         {
@@ -900,8 +904,8 @@ namespace BrariDex.Updater
                 tinyconfiguaration._deviceManager._mfdevice.OnProgress += new MFDevice.OnProgressHandler(device_OnProgress);
 
                 int i = 0;
-                // The loop stops at the first Deploy that returns false. An exception only unhooks
-                // the progress handler and moves on to the next file.
+                // The loop stops at the first Deploy that returns false or throws. An exception
+                // also unhooks the progress handler.
                 for (; i < firmware_files_count; i++)
                 {
                     try
@@ -923,6 +927,7 @@ namespace BrariDex.Updater
                         // Removing a newly built delegate works because delegates compare equal by
                         // target and method.
                         tinyconfiguaration._deviceManager._mfdevice.OnProgress -= new MFDevice.OnProgressHandler(device_OnProgress);
+                        break;
                     }
                 }
                 // Success needs the loop to reach the end with at least one file; zero files
@@ -1242,7 +1247,7 @@ namespace BrariDex.Updater
                     {
                         SetProgressBar(70, 100, "Please wait...");
                         oemInfo = dev.GetOemMonitorInfo();
-                        s_TinyBooter_version = oemInfo.Version.ToString();
+                        if (oemInfo != null) s_TinyBooter_version = oemInfo.Version.ToString();
                         SetProgressBar(99, 100, "Please wait...");
                         // The device is disconnected again after the read, so callers must
                         // reconnect.
@@ -1605,7 +1610,7 @@ namespace BrariDex.Updater
             }
             Byte[] hex_buffer = new byte[count_hex];
             Array.Copy(hex_buff_source, hex_buffer, count_hex);
-            return NETUtil.CRC16.CRC16_ccitt(hex_buff_source, 0, hex_buff_source.Length, seed);
+            return NETUtil.CRC16.CRC16_ccitt(hex_buffer, 0, hex_buffer.Length, seed);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -72,6 +73,51 @@ namespace BrariDex.Tests
                 Assert.Equal(2, u.richtextbox_log.Text.Split(new[] { "... successful!" }, StringSplitOptions.None).Length - 1);
                 Assert.Equal(new[] { "G400_Board3" }, w.s_DeviceName);
                 Assert.Null(w._deviceManager._mfdevice);
+            }
+        }
+
+        // The step 3 page activated again while its update runs (focus back from another window,
+        // or the Cerb Family menu entry clicked again) starts no second update.
+        [Theory]
+        [InlineData("G400_Board3", DeviceManager.RENVABEX_Device.Unknow)]
+        [InlineData("Hydra_Board4", DeviceManager.RENVABEX_Device.Hydra)]
+        [InlineData("Cerb-Family_Board5", DeviceManager.RENVABEX_Device.Cerberus)]
+        public void FirmwareUpdate_Step3ActivatedAgainWhileUpdating_RunsOneUpdate(string board, DeviceManager.RENVABEX_Device kind)
+        {
+            using (Bench b = new Bench(board + " USB 4.2.11.2 4.2.11.1 1"))
+            {
+                TinyConfiguaration w = b.Open();
+                BrariDex.Updater.Updater u = new BrariDex.Updater.Updater(kind, board);
+                u.s_FirmwarePath_full = Path.Combine(b.Dir, "fw");
+                WriteFirmware(u.s_FirmwarePath_full);
+                u.SearchFirmwareFiles();
+                Form step3, done;
+                if (kind == DeviceManager.RENVABEX_Device.Hydra)
+                {
+                    w._hydraupdater_step3.hydra_updater = u;
+                    step3 = w._hydraupdater_step3;
+                    done = w._hydraupdater_stepdone;
+                }
+                else if (kind == DeviceManager.RENVABEX_Device.Cerberus)
+                {
+                    w._cerbupdater_step3.cerb_updater = u;
+                    step3 = w._cerbupdater_step3;
+                    done = w._cerbupdater_stepdone;
+                }
+                else
+                {
+                    w._other_step3.other_updater = u;
+                    step3 = w._other_step3;
+                    done = w._other_stepdone;
+                }
+
+                MethodInfo activated = typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance);
+                activated.Invoke(step3, new object[] { EventArgs.Empty });
+                activated.Invoke(step3, new object[] { EventArgs.Empty });
+                Bench.PumpUntil(() => w.ActiveMdiChild == done, 60);
+
+                Assert.Equal(2, u.richtextbox_log.Text.Split(new[] { "... successful!" }, StringSplitOptions.None).Length - 1);
+                Assert.Equal("4.2.11.2", u.s_Firmware_version);
             }
         }
 

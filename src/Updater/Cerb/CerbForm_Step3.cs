@@ -8,6 +8,7 @@ namespace BrariDex.Updater.Cerb
     {
         private TinyConfiguaration tinyconfiguaration;
         public Updater cerb_updater = null;
+        private Thread update_thread;
         /// <summary>
         /// Used with Invoke to run the form switches on the UI thread.
         /// </summary>
@@ -78,8 +79,9 @@ namespace BrariDex.Updater.Cerb
 
         private void CerbForm_Step3_Activated(object sender, System.EventArgs e)
         {
-            // Nothing runs until an updater has been handed to this step.
-            if (cerb_updater == null)   return;
+            // Nothing runs until an updater has been handed to this step, nor while an update
+            // still runs.
+            if (cerb_updater == null || (update_thread != null && update_thread.IsAlive))   return;
             tinyconfiguaration._cerbupdater_step3.lb_cerb_step3_tiltle.Text ="Connecting... ";
             // The controls are wired before the thread starts so the worker reports progress and
             // log into this form.
@@ -89,8 +91,8 @@ namespace BrariDex.Updater.Cerb
             // Clears the log of any earlier run.
             cerb_updater.richtextbox_log.Clear();
             // Flashing runs off the UI thread so the form keeps repainting.
-            Thread staThread = new Thread(new ThreadStart(MyThreadUpdate));
-            staThread.Start();            
+            update_thread = new Thread(new ThreadStart(MyThreadUpdate));
+            update_thread.Start();            
         }
 
         private void SpiderForm_Step1_Load(object sender, EventArgs e)

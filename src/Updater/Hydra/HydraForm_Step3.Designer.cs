@@ -127,6 +127,7 @@ namespace BrariDex.Updater.Hydra
         private System.Windows.Forms.GroupBox groupbox;
 
         public Updater hydra_updater = null;
+        private System.Threading.Thread update_thread;
 
         public HydraForm_Step3(TinyConfiguaration tinycfg)
         {
@@ -189,14 +190,15 @@ namespace BrariDex.Updater.Hydra
 
         private void HydraForm_Step3_Activated(object sender, System.EventArgs e)
         {
-            if (hydra_updater == null) return;
+            // An activation while an update still runs starts no second one.
+            if (hydra_updater == null || (update_thread != null && update_thread.IsAlive)) return;
             tinyconfiguaration._hydraupdater_step3.lb_hydra_step3_tiltle.Text = "Connecting... ";
             tinyconfiguaration._hydraupdater_step3.hydra_updater.progressbar = this.progressbar_hydra_step3;
             tinyconfiguaration._hydraupdater_step3.hydra_updater.richtextbox_log = this.richtextbox_hydra_step3;
             tinyconfiguaration._hydraupdater_step3.hydra_updater.progress_tilte = this.lb_hydra_step3_tiltle;
 
-            var t = new System.Threading.Thread(this.MyThreadUpdate);
-            t.Start();
+            update_thread = new System.Threading.Thread(this.MyThreadUpdate);
+            update_thread.Start();
         }
 
         private void SpiderForm_Step1_Load(object sender, System.EventArgs e)

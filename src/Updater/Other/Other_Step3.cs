@@ -29,6 +29,7 @@ namespace BrariDex.Updater.Other
         private ContextMenuStrip contextMenu;
         private ToolStripMenuItem copyToolStripMenuItem;
         public Updater other_updater = null;
+        private Thread update_thread;
         private System.ComponentModel.IContainer components = null;
 
         public Other_Step3(TinyConfiguaration tinycfg)
@@ -120,8 +121,9 @@ namespace BrariDex.Updater.Other
 
         private void OtherForm_Step3_Activated(object sender, EventArgs e)
         {
-            // With no updater handed over, activation does nothing and no thread starts.
-            if (other_updater == null)
+            // With no updater handed over, or while an update still runs, activation does nothing
+            // and no thread starts.
+            if (other_updater == null || (update_thread != null && update_thread.IsAlive))
                 return;
 
             tinyconfiguaration._other_step3.lb_other_step3_tiltle.Text = "Connecting... ";
@@ -143,10 +145,10 @@ namespace BrariDex.Updater.Other
                 device_title_txt.Text = "";
             }    
 
-            // Each activation that gets past the null check starts a new thread. A default Thread
-            // is a foreground thread, so the process stays alive until the update returns.
-            Thread t = new Thread(new ThreadStart(MyThreadUpdate));
-            t.Start();
+            // Each activation that gets past the checks above starts a new thread. A default
+            // Thread is a foreground thread, so the process stays alive until the update returns.
+            update_thread = new Thread(new ThreadStart(MyThreadUpdate));
+            update_thread.Start();
         }
 
 

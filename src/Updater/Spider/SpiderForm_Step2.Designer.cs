@@ -242,6 +242,7 @@ namespace BrariDex.Updater.Spider
         {
             if (spider_updater == null) return;
             currentpicture = 1;
+            this.pt_spider_step2_img.BackgroundImage = global::BrariDex.Properties.Resources.Spider1;
         }
 
         private void SpiderForm_Step1_Load(object sender, System.EventArgs e)

@@ -28,6 +28,7 @@ namespace BrariDex.Updater.Spider
             if (spiderII_updater == null) return;
 
             currentpicture = 1;
+            this.pt_spider_step2_img.BackgroundImage = Properties.Resources.SpiderII1;
         }
 
         private void SpiderForm_Step1_Load(object sender, EventArgs e)
