@@ -70,8 +70,8 @@ namespace BrariDex
         {
             get
             {
-                // A disposed manager never creates an engine. The device's own engine is preferred, and a new engine on _portDefinition
-                // is started only when the device has none.
+                // A disposed manager never creates an engine. The device's own engine is preferred,
+                // and a new engine on _portDefinition is started only when the device has none.
                 if (_engine == null && !_disposed)
                 {
                     if (_mfdevice != null)
